@@ -30,11 +30,7 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			foreach (MonoBehaviour b in Behaviours().Where(b => !b.started))
-			{
-				b.started = true;
-				Send(b, "Start");
-			}
+			StartNew();
 			foreach (string message in new[] { "Update", "LateUpdate", "OnGUI" })
 			{
 				if (message == "OnGUI")
@@ -54,6 +50,7 @@ namespace UnityEngine
 				string name = next;
 				next = null;
 				scenes[name]();
+				StartNew();
 			}
 			Input.Clear();
 			GUI.pressed = null;
@@ -75,6 +72,16 @@ namespace UnityEngine
 			foreach (MonoBehaviour m in b.components.OfType<MonoBehaviour>().ToList())
 			{
 				Send(m, message, trigger ? ca : new Collision { gameObject = a });
+			}
+		}
+
+		// Start runs once on each new behaviour, before its first frame.
+		static void StartNew()
+		{
+			foreach (MonoBehaviour b in Behaviours().Where(b => !b.started))
+			{
+				b.started = true;
+				Send(b, "Start");
 			}
 		}
 
