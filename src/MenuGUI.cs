@@ -71,6 +71,8 @@ public class MenuGUI : MonoBehaviour
 		{
 			handbutton.renderer.material = HandLeft;
 		}
+		
+		Social.localUser.Authenticate(HandleAuthenticated);
 	}
 	
 	private void HandleAuthenticated(bool success)

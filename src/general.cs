@@ -217,6 +217,7 @@ void score(){
 		} else if (gamemode=="KnockDown"){
 			PlayerPrefs.SetInt("highscoreEASYknock",currentscore);
 		}
+		ReportScore(currentscore, leaderboard);
 		// The high score is saved after every shot that beats the old best, not only at the end of
 		// the run.
 		highscoreint = currentscore;

@@ -67,7 +67,7 @@ public class GameTests
 	{
 		string output = Play("click OptionsButton", "look", "click Sound", "prefs", "look", "click Sound", "click HandButton", "prefs", "look", "click CloseButton", "look", "click OptionsButton", "key Escape", "look");
 		string[] looks = Looks(output);
-		Assert.Equal(new[] { "CloseButton", "Sound", "HandButton" }, Shown(looks[0]));
+		Assert.Equal(new[] { "CloseButton", "LeaderBoards", "Sound", "HandButton" }, Shown(looks[0]));
 		Assert.Contains("sound = 1", looks[0]);
 		Assert.Matches("Sound at .+: soundoff", looks[1]);
 		Assert.Contains("hand = 1", looks[1]);
@@ -77,6 +77,15 @@ public class GameTests
 		Assert.Equal(new[] { "StartButton", "OptionsButton", "UnlocksButton" }, Shown(looks[3]));
 		Assert.Equal(Shown(looks[3]), Shown(looks[4]));
 		Assert.Equal(5, Count(output, "sound click"));
+	}
+
+	[Fact]
+	public void SignedInPlayerSeesTheLeaderboards()
+	{
+		string output = Play("click OptionsButton", "look", "click LeaderBoards");
+		Assert.StartsWith("load MainMenu\n*** Game Center Login: success = True\n", output);
+		Assert.Contains("LeaderBoards", Shown(Looks(output)[0]));
+		Assert.EndsWith("sound click\nleaderboards:\n", output);
 	}
 
 	[Fact]
@@ -204,7 +213,7 @@ public class GameTests
 		Assert.Contains("gui: bullseyeEndTexture", looks[4]);
 		Assert.DoesNotContain("[restart]", looks[4]);
 		Assert.Contains("gui: [restart] [quit]", looks[5]);
-		Assert.EndsWith("load MainMenu\n", output);
+		Assert.Equal(2, Count(output, "load MainMenu"));
 	}
 
 	[Fact]
@@ -224,7 +233,7 @@ public class GameTests
 	[Fact]
 	public void BestScoreLightsTheFireThenSavesTheNewBest()
 	{
-		string output = Play(Mode("NormalButton").Concat(Goal).Concat(Miss).Concat(Goal).Concat(new[] { "look", "move Ball 0 30 150", "enter ScoreZone", "look", "prefs" }));
+		string output = Play(Mode("NormalButton").Concat(Goal).Concat(Miss).Concat(Goal).Concat(new[] { "look", "move Ball 0 30 150", "enter ScoreZone", "look", "prefs", "key Escape", "press quit", "click OptionsButton", "click LeaderBoards" }));
 		string[] looks = Looks(output);
 		Assert.Contains("fire emits", looks[0]);
 		Assert.Contains("sound announcer", output);
@@ -232,6 +241,8 @@ public class GameTests
 		Assert.Contains("sound Highscore", looks[0]);
 		Assert.Contains("gui: highScoreTexture", looks[1]);
 		Assert.Contains("highscoreEASYfield = 2", looks[1]);
+		Assert.Equal(2, Count(output, "Reported score successfully"));
+		Assert.EndsWith("leaderboards:\n  realfieldgoalgkicks 2\n", output);
 	}
 
 	[Fact]
@@ -250,7 +261,7 @@ public class GameTests
 		string restarted = output.Substring(output.LastIndexOf("load Field"));
 		Assert.Equal(1, Count(restarted, "animation look"));
 		Assert.Contains("sound BallKickSound", restarted);
-		Assert.EndsWith("load MainMenu\n", output);
+		Assert.Equal(2, Count(output, "load MainMenu"));
 	}
 
 	[Fact]
