@@ -91,7 +91,7 @@ public class GameTests
 	[Fact]
 	public void UnlocksSpinTheBallsAndLabelTheLockedOnes()
 	{
-		string output = Play("click UnlocksButton", "look", "wait 1", "look", "key Escape", "look", "click UnlocksButton", "click CloseButton", "look");
+		string output = Play("click UnlocksButton", "look", "wait 1", "look", "key Escape", "look", "click UnlocksButton", "click CloseButton", "look", "click StartButton", "look");
 		string[] looks = Looks(output);
 		Assert.Equal(new[] { "CloseButton", "ball1", "ball2", "ball3", "Ball1Text", "Ball2Text" }, Shown(looks[0]));
 		Assert.Matches("Ball2Text at .+: Ball2Text", looks[0]);
@@ -99,6 +99,7 @@ public class GameTests
 		Assert.NotEqual(Regex.Match(looks[0], turned).Groups[1].Value, Regex.Match(looks[1], turned).Groups[1].Value);
 		Assert.Equal(new[] { "StartButton", "OptionsButton", "UnlocksButton" }, Shown(looks[2]));
 		Assert.Equal(Shown(looks[2]), Shown(looks[3]));
+		Assert.Equal(new[] { "Knockdownbutton", "BullseyeButton", "HitPostButton", "NormalButton" }, Shown(looks[4]));
 	}
 
 	[Fact]
