@@ -23,7 +23,8 @@ static class Program
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		string rest = line.Substring(line.IndexOf(' ') + 1);
-		GameObject named = Find(rest);
+		GameObject named = Find(rest), ball = Find("Ball");
+		GameObject moved = words.Length >= 5 ? Find(string.Join(" ", words[1..^3])) : null;
 		try
 		{
 			switch (words.Length > 1 ? words[0] : line)
@@ -45,14 +46,13 @@ static class Program
 					GUI.pressed = rest;
 					Frames(1);
 					return;
-				case "hit" when named != null && Find("Ball") != null:
-				case "enter" when named != null && Find("Ball") != null:
-					Engine.Touch(Find("Ball"), named, words[0] == "enter");
+				case "hit" when named != null && ball != null:
+				case "enter" when named != null && ball != null:
+					Engine.Touch(ball, named, words[0] == "enter");
 					Frames(1);
 					return;
-				case "move" when words.Length >= 5 && Find(string.Join(" ", words[1..^3])) != null:
-					Vector3 to = new Vector3(Number(words[^3]), Number(words[^2]), Number(words[^1]));
-					Find(string.Join(" ", words[1..^3])).transform.position = to;
+				case "move" when moved != null:
+					moved.transform.position = new Vector3(Number(words[^3]), Number(words[^2]), Number(words[^1]));
 					Frames(1);
 					return;
 				case "wait":

@@ -64,14 +64,16 @@ namespace UnityEngine
 			{
 				return;
 			}
-			string message = trigger ? "OnTriggerEnter" : "OnCollisionEnter";
-			foreach (MonoBehaviour m in a.components.OfType<MonoBehaviour>().ToList())
+			Tell(a, trigger, cb);
+			Tell(b, trigger, ca);
+		}
+
+		// The touch as each behaviour of o is told it: the other collider, or a collision with its object.
+		static void Tell(GameObject o, bool trigger, Collider other)
+		{
+			foreach (MonoBehaviour m in o.components.OfType<MonoBehaviour>().ToList())
 			{
-				Send(m, message, trigger ? cb : new Collision { gameObject = b });
-			}
-			foreach (MonoBehaviour m in b.components.OfType<MonoBehaviour>().ToList())
-			{
-				Send(m, message, trigger ? ca : new Collision { gameObject = a });
+				Send(m, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? other : new Collision { gameObject = other.gameObject });
 			}
 		}
 
