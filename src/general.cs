@@ -404,12 +404,14 @@ void Update () {
 			}
 
 			if (touch.phase == TouchPhase.Moved){
-				// This is vertical speed in pixels per second, capped at 5000. At the cap the
+				// This is vertical speed in pixels per second, kept within 0..5000. At the cap the
 				// forward force is 13.125 + 5000*0.000875 = 17.5, the value the speed readout
 				// treats as 100%.
 				touchVelocity = touch.deltaPosition.y / touch.deltaTime;
 				if (touchVelocity > 5000) {
 					touchVelocity = 5000;
+				} else if (!(touchVelocity >= 0)) {
+					touchVelocity = 0; //a downward drift or 0/0 gives no speed, not a backward kick
 				}
 			}
 			
