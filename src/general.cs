@@ -45,8 +45,8 @@ public class general : MonoBehaviour {
     private string gamemode;
     private bool bullseyeMenuEnd=false;
     private Vector2 startPos;
-    private float swipeDist,swipeX,reverseSwipe,swipeZoneX,swipeZoneY;
-    private float swipeDistgui,swipeTimegui;
+    private float swipeDist,swipeX,swipeY,swipeZoneX,swipeZoneY;
+    private float swipeDistgui,swipeSpeedgui;
     private string targetforpoints;
     private bool walldown;
     private bool currenthighscore;
@@ -419,7 +419,7 @@ void Update () {
 				
 				swipeDist = (touch.position - startPos).magnitude;
 				swipeX = touch.position.x - startPos.x;
-				reverseSwipe = touch.position.y - startPos.y;
+				swipeY = touch.position.y - startPos.y;
 				// Screen.height/100 is integer division, so the zone loses the remainder. For
 				// example, 1334/100 gives 13, times 65 gives 845 pixels, not 867.1.
 				swipeZoneY = Screen.height/100 * 65;
@@ -434,9 +434,9 @@ void Update () {
 				swipeDist = (swipeDist/swipeZoneY)*13;
 			}
 			// This runs every frame a touch exists, not only when a touch ends. swipeDist and
-			// reverseSwipe keep the last ended swipe's values until PlaceBall clears swipeDist,
+			// swipeY keep the last ended swipe's values until PlaceBall clears swipeDist,
 			// and timersincekick is set to 0.1 right away so the kick fires only once.
-			if ((swipeDist > minSwipeDistance)&&(reverseSwipe>0)){ //if swipe dist is greater than minium swipe distance and moving up the screen
+			if ((swipeDist > minSwipeDistance)&&(swipeY>0)){ //if swipe dist is greater than minium swipe distance and moving up the screen
 				// Any accepted swipe gets at least 9.75 upward force, which is 75% of the 13
 				// maximum.
 				if (swipeDist<9.75f){
@@ -444,7 +444,7 @@ void Update () {
 				}
 				// Shows forward force as a percentage of 17.5. With no velocity, 13.125/17.5 gives
 				// 75.
-				swipeTimegui = Mathf.Round((initialSwipeSpeed + (touchVelocity *0.000875f))/17.5f*100);
+				swipeSpeedgui = Mathf.Round((initialSwipeSpeed + (touchVelocity *0.000875f))/17.5f*100);
 				swipeDistgui = Mathf.Round((swipeDist/13*100));
 				playerAmim.Play("look"); //kick ball animation = "look"
 				audio.PlayOneShot(BallKickSound);
@@ -688,7 +688,7 @@ void OnGUI () {
 	GUI.skin.label.normal.textColor = Color.white;
 	GUILayout.Label("speed:");
 	GUI.skin.label.normal.textColor = Color.blue;
-	GUILayout.Label(swipeTimegui.ToString());
+	GUILayout.Label(swipeSpeedgui.ToString());
 	GUILayout.EndHorizontal();
 	GUILayout.BeginHorizontal();
 	GUI.skin.label.normal.textColor = Color.white;
