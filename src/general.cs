@@ -556,27 +556,26 @@ void PlaceBall() {
 	// The camera sits 6 units behind the ball on the line to the goal, moved sideways by hand and
 	// raised by 1.5.
 	thecamera.position = transform.position - (fwdPos) + (fwdRot * new Vector3(hand,1.5f,0));
-	Vector3 ponfive = transform.eulerAngles;
-	ponfive.z=0;
-	ponfive.x=0;
-	ponfive.y=fwdRot.eulerAngles.y; //shadow rotation
-	transform.eulerAngles = ponfive;
-	float manx = -3.000013f;
-	float many = 85.81f;
+	Vector3 ballAngles = transform.eulerAngles;
+	ballAngles.z=0;
+	ballAngles.x=0;
+	ballAngles.y=fwdRot.eulerAngles.y; //shadow rotation
+	transform.eulerAngles = ballAngles;
+	float manOffsetX = -3.000013f;
+	float manAngleY = 85.81f;
 	// The exact -1.5 value occurs only for left-handed players in Normal or Bullseye, since hand
 	// is 0 in the other modes.
 	if (hand==-1.5f){
 		if ((gamemode=="Normal")||(gamemode=="Bullseye")){ //handedness for the man moves him to face the hand nearest the ball
-		manx = 3.000013f;
-		many = -127.81f;
+		manOffsetX = 3.000013f;
+		manAngleY = -127.81f;
 		}
 	}
-	man.position = transform.position + (fwdRot *new Vector3 (manx,0,0.9f));
+	man.position = transform.position + (fwdRot *new Vector3 (manOffsetX,0,0.9f));
 	man.position = new Vector3(man.position.x,-2.42f,man.position.z); 
-	Vector3 avec3 = man.eulerAngles;
-	man.eulerAngles=avec3;
-	avec3.y = many+fwdRot.eulerAngles.y;
-	man.transform.eulerAngles = avec3;
+	Vector3 manAngles = man.eulerAngles;
+	manAngles.y = manAngleY+fwdRot.eulerAngles.y;
+	man.eulerAngles = manAngles;
 	windvalue = Random.Range(-winddifficulty, winddifficulty); 
 	// Wind is rounded to one decimal place. For example, 0.87 becomes 0.9 and is shown as "9" MPH,
 	// with the minus sign removed because the arrow texture shows direction.
